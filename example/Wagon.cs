@@ -94,8 +94,8 @@ public static class Wagon
             case "click2" when first:
                 first.SendMessage("OnMouseDown");
                 break;
-            case "use3" when first && other && other.GetComponent<InteractableObject>():
-                other.GetComponent<InteractableObject>().TryInteraction(first.GetComponent<InteractableObject>());
+            case "use3" when first && other && other.GetComponent<InteractableObject>() is InteractableObject target:
+                target.TryInteraction(first.GetComponent<InteractableObject>());
                 break;
             case "mouse2" when float.TryParse(number, CultureInfo.InvariantCulture, out var x):
                 Input.mousePosition = new Vector3(x, 0, 0);
