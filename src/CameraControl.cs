@@ -34,9 +34,9 @@ public class CameraControl : MonoBehaviour
             // t grows by seconds, so the scroll takes about one second whatever the distance.
             t += Time.deltaTime;
 
-            // Finishes on reaching the target; only rightward moves occur, since the bounds only
-            // grow.
-            if (transform.position.x >= lerpTarget.x)
+            // Finishes once the second is up; only rightward moves occur, since the bounds only
+            // grow, so the zero move below clamps a rounding step short onto the target, minX.
+            if (t >= 1f)
             {
                 autoScrolling = false;
                 t = 0f;

@@ -149,13 +149,14 @@ namespace UnityEngine
         public static Vector3 right => new Vector3(1, 0, 0);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-        // t is clamped to 0..1; at 1 this gives exactly b.
+        // t is clamped to 0..1; a + (b - a) * t, so at 1 this can round one step short of b.
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Math.Clamp(t, 0f, 1f);
-            return a * (1 - t) + b * t;
+            return a + (b - a) * t;
         }
     }
 

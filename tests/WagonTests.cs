@@ -129,7 +129,8 @@ public class WagonTests
     [Fact]
     public void KeyOnDoorMovesToTheNextWagonForGood()
     {
-        Do("click Drawer");
+        // From -4 the move rounds one step short of 6, and must still end.
+        Do("click Drawer", "mouse 5", "wait 0.4", "mouse 960");
         Assert.Contains("camera x 6.00 | arrows > ", Do("use Key Door", "wait 1.2"));
         Assert.Contains("camera x 6.00", Do("mouse 5", "wait 1"));
     }
