@@ -249,8 +249,6 @@ namespace UnityEngine
             time = 0;
             screen = null;
             SceneManagement.SceneManager.LoadScene(0);
-            Screen.width = 1920;
-            Input.mousePosition = default;
         }
     }
 }
